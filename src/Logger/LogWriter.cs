@@ -4,7 +4,7 @@ using System.IO;
 namespace Logger
 {
     /// <summary>
-    /// Appends one line per call to log.txt in the program's own folder, so each run leaves a
+    /// Appends one entry per call to log.txt in the program's own folder, so each run leaves a
     /// record beside the executable of what it did and what failed.
     /// </summary>
     public class LogWriter
