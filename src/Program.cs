@@ -31,10 +31,9 @@ namespace CalleVik
             }
             catch (Exception exception)
             {
-                // The early return happens only when the exception message is empty, which this
-                // code treats as a missing-permission failure. Any other exception from Open is
-                // caught here and execution carries on to the add loops.
-                if (exception.Message == "")
+                // A failed Open, whose exception carries a message, is reported as a missing-permission
+                // failure and ends the run, so no add is tried against a store that was not opened.
+                if (exception.Message != "")
                 {
                     logWriter.Info("Error : No Permission - Must run as administrator or use \"Run As Administrator\"");
                     Console.WriteLine("Error : No Permission - Must run as administrator or use \"Run As Administrator\"");
